@@ -1,0 +1,8 @@
+namespace SocketIoDemo
+{
+    using System.Windows;
+    
+    public partial class App : System.Windows.Application
+    {
+    }
+}
