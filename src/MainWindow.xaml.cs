@@ -3,7 +3,9 @@ namespace SocketIoDemo
     using Quobject.SocketIoClientDotNet.Client;
     using RestSharp;
     using System;
+    using System.Configuration;
     using System.Net.NetworkInformation;
+    using System.Threading;
     using System.Windows;
     using System.Windows.Controls;
 
@@ -27,6 +29,22 @@ namespace SocketIoDemo
             // Connecting only after Loaded means the window and its Dispatcher exist before any
             // handler can call Invoke on them.
             CreateSocketIo();
+        }
+
+        private void CreateSocketIo()
+        {
+            socket = IO.Socket(ConfigurationManager.AppSettings["SocketIoUrl"]);
+            socket.On(Socket.EVENT_CONNECT, OnConnect);
+            socket.On("putCamera", OnPutCamera);
+            socket.On("hardwareDetect", OnHardwareDetect);
+            socket.On("testEvent", OnTestEvent);
+            socket.On("closeAll", OnCloseAll);
+            socket.On("sendGpioCommand", OnSendGpioCommand);
+            socket.On("remoteCommand1", OnRemoteCommand1);
+            socket.On("remoteCommand2", OnRemoteCommand2);
+            socket.On("remoteCommand3", OnRemoteCommand3);
+            socket.On("remoteCommand4", OnRemoteCommand4);
+            socket.On("remoteCommand5", OnRemoteCommand5);
         }
 
         private void OnConnect()
@@ -71,6 +89,7 @@ namespace SocketIoDemo
                 this.Dispatcher.Invoke(new Action(() =>
                 {
                 }));
+                ThreadPool.QueueUserWorkItem(HardwareTest);
             }
             catch { }  
         }
@@ -128,6 +147,7 @@ namespace SocketIoDemo
                 this.Dispatcher.Invoke(new Action(() =>
                 {
                 }));
+                ThreadPool.QueueUserWorkItem(GpioControl, args);
             }
             catch { }  
         }
@@ -141,6 +161,7 @@ namespace SocketIoDemo
                 this.Dispatcher.Invoke(new Action(() =>
                 {
                 }));
+                ThreadPool.QueueUserWorkItem(BackgroundCommand1, args);
             }
             catch { }  
         }
@@ -154,6 +175,7 @@ namespace SocketIoDemo
                 this.Dispatcher.Invoke(new Action(() =>
                 {
                 }));
+                ThreadPool.QueueUserWorkItem(BackgroundCommand2, args);
             }
             catch { }  
         }
