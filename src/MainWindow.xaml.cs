@@ -103,9 +103,8 @@ namespace SocketIoDemo
                 // thread. The outer catch then discards it.
                 this.Dispatcher.Invoke(new Action(() =>
                 {
-                    // A null payload makes ToString throw here. The outer catch swallows that, so
-                    // no message box appears.
-                    string fileName = filename.ToString();
+                    // A null payload, a testEvent sent without a name, gives an empty name.
+                    string fileName = Convert.ToString(filename);
                     // The box blocks until it is dismissed, and Invoke blocks the caller for the
                     // same time, so no further work runs on the calling thread meanwhile.
                     MessageBox.Show("File add:" + fileName);
